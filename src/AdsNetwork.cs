@@ -42,9 +42,11 @@ public class AdsNetwork : MonoBehaviour
 		InitializeUnityAdvertisement ();
 
 		LoadAdmobInterstitial ();
+		LoadAdmobBanner ();
 
 		InitializeStartappSDK ();
 		LoadStartappInterstitial ();
+		LoadStartappBanner ();
 
 		CreateChartboostAppId ();
 		SetupChartboostDelegate ();
