@@ -16,7 +16,7 @@ public class BusManager : MonoBehaviour {
 
 	void Start () {
 		// UserPref picks one texture column. Key index k gives busTextures[k], [k+3], [k+6] to
-		// buses 1..3, e.g. "4WG" gives 1, 4 and 7. An unknown key leaves the textures as they are.
+		// buses 1..3, e.g. "DORMENO" gives 1, 4 and 7. An unknown key leaves the textures as they are.
 		SetBusTextures (PlayerPrefs.GetString("UserPref",string.Empty));
 		EnableSelectedBus (PlayerPrefs.GetInt ("BusId", 0));
 		// activeBus must be set before the camera, map and spot steps use it.
@@ -29,19 +29,19 @@ public class BusManager : MonoBehaviour {
 
 		switch (_userPref) {
 
-		case "FGFF":
+		case "SYTARA":
 			transform.GetChild (0).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [0];
 			transform.GetChild (1).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [3];
 			transform.GetChild (2).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [6];
 			break;
 
-		case "4WG":
+		case "DORMENO":
 			transform.GetChild (0).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [1];
 			transform.GetChild (1).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [4];
 			transform.GetChild (2).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [7];
 			break;
 
-		case "QRE":
+		case "NORSAZA":
 			transform.GetChild (0).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [2];
 			transform.GetChild (1).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [5];
 			transform.GetChild (2).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [8];

@@ -64,19 +64,19 @@ public class BusSelection : MonoBehaviour {
 
 		switch (_userPref) {
 
-		case "FGFF":
+		case "SYTARA":
 			buses.GetChild (0).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [0];
 			buses.GetChild (1).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [3];
 			buses.GetChild (2).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [6];
 			break;
 
-		case "4WG":
+		case "DORMENO":
 			buses.GetChild (0).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [1];
 			buses.GetChild (1).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [4];
 			buses.GetChild (2).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [7];
 			break;
 
-		case "QRE":
+		case "NORSAZA":
 			buses.GetChild (0).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [2];
 			buses.GetChild (1).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [5];
 			buses.GetChild (2).GetComponent<MeshRenderer> ().material.mainTexture = busTextures [8];
@@ -88,15 +88,15 @@ public class BusSelection : MonoBehaviour {
 
 		switch (_userPref) {
 
-		case "FGFF":
+		case "SYTARA":
 			GameObject.Find ("Main Camera").transform.position = new Vector3 (-4, 1, -18);
 			break;
 
-		case "4WG":
+		case "DORMENO":
 			GameObject.Find ("Main Camera").transform.position = new Vector3 (-6, 1.5f, -18);
 			break;
 
-		case "QRE":
+		case "NORSAZA":
 			GameObject.Find ("Main Camera").transform.position = new Vector3 (-7.5f, 1.5f, -20);
 			break;
 		}
