@@ -25,7 +25,7 @@ public static class Scenes
 		return child;
 	}
 
-	static T Labelled<T> (string name, GameObject parent) where T : Component, new() => Child (name, parent).AddComponent<T> ();
+	static T ChildWith<T> (string name, GameObject parent) where T : Component, new() => Child (name, parent).AddComponent<T> ();
 
 	static void PublisherUI ()
 	{
@@ -73,12 +73,12 @@ public static class Scenes
 		var selection = new GameObject ("Bus Selection").AddComponent<BusSelection> ();
 		selection.buses = buses.transform;
 		selection.busTextures = BusTextures ();
-		selection.coins = Labelled<Text> ("Coins", null);
-		selection.speed = Labelled<Image> ("Speed", null);
-		selection.power = Labelled<Image> ("Power", null);
-		selection.fuel = Labelled<Image> ("Fuel", null);
+		selection.coins = ChildWith<Text> ("Coins", null);
+		selection.speed = ChildWith<Image> ("Speed", null);
+		selection.power = ChildWith<Image> ("Power", null);
+		selection.fuel = ChildWith<Image> ("Fuel", null);
 		selection.busPrice = Child ("Price", null);
-		Labelled<Text> ("Price Text", selection.busPrice);
+		ChildWith<Text> ("Price Text", selection.busPrice);
 		selection.busUnlock = Child ("Unlock", null);
 		selection.popup1 = Child ("Popup1", null, false);
 		selection.popup2 = Child ("Popup2", null, false);
@@ -111,18 +111,18 @@ public static class Scenes
 
 		var canvas = new GameObject ("Canvas");
 		canvas.AddComponent<Canvas> ();
-		var time = Labelled<Text> ("Text", Child ("TimeBar", canvas));
+		var time = ChildWith<Text> ("Text", Child ("TimeBar", canvas));
 		time.text = "2:00";
-		Labelled<Text> ("Text", Child ("HitsBar", canvas)).text = "X10";
+		ChildWith<Text> ("Text", Child ("HitsBar", canvas)).text = "X10";
 		var fuelBar = Child ("FuelBar", canvas, true, typeof (RectTransform));
-		var gear = Labelled<Image> ("Gear", canvas);
-		var fader = Labelled<Image> ("Fader", canvas);
+		var gear = ChildWith<Image> ("Gear", canvas);
+		var fader = ChildWith<Image> ("Fader", canvas);
 		fader.color = new Color (0, 0, 0, 0);
 		fader.gameObject.AddComponent<Fading> ().image = fader;
 		var winPanel = Child ("Win Panel", canvas, false);
 		Child ("Title", winPanel);
 		foreach (var row in new [] { "Time Left", "Time Reward", "Level Reward", "Total" })
-			Labelled<Text> ("Text", Child (row, winPanel));
+			ChildWith<Text> ("Text", Child (row, winPanel));
 		var failPanel = Child ("Fail Panel", canvas, false);
 		var pausePanel = Child ("Pause Panel", canvas, false);
 
