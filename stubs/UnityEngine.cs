@@ -66,7 +66,8 @@ namespace UnityEngine
 			Time.deltaTime = step * Time.timeScale;
 			Time.now += Time.deltaTime;
 			// Scripts woken by another's Start start in the same frame.
-			for (var fresh = Live (); fresh.Count > 0; fresh = Live ().Where (b => !b.started).ToList ())
+			List<Behaviour> fresh;
+			while ((fresh = Live ().Where (b => !b.started).ToList ()).Count > 0)
 				foreach (var b in fresh)
 					if (b.live && !b.started) {
 						b.started = true;
