@@ -21,7 +21,7 @@ public class CivilianWalk : MonoBehaviour {
 	void Update () {
 
 		// isWalking makes this run once; disabling the object also stops Update.
-		if (_navMeshAgent.remainingDistance == 0 && !isWalking) {
+		if (!_navMeshAgent.pathPending && _navMeshAgent.remainingDistance == 0 && !isWalking) {
 			isWalking = true;
 			GetComponent<Animation> ().CrossFade ("Idle_Combat_Base");
 			gameObject.SetActive (false);

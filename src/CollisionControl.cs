@@ -4,14 +4,18 @@ using UnityEngine;
 
 /// <summary>
 /// Pauses a spline mover while a bus or traffic car is in its trigger and resumes it 5 s after the
-/// car leaves.
+/// last car leaves.
 /// </summary>
 public class CollisionControl : MonoBehaviour {
+
+	int inside;
 
 	void OnTriggerEnter (Collider collider) {
 
 		if (collider.tag.Equals ("Bus") || collider.tag.Equals ("Traffic")) {
 
+			inside++;
+			StopAllCoroutines ();
 			gameObject.GetComponent<SWS.splineMove> ().Pause(0);
 		}
 	}
@@ -20,9 +24,9 @@ public class CollisionControl : MonoBehaviour {
 
 		if (collider.tag.Equals ("Bus") || collider.tag.Equals ("Traffic")) {
 			
-			// Each exit starts its own timer, and an earlier timer still resumes even if another
-			// vehicle has entered since.
-			StartCoroutine (WaitForResume ());
+			// An entry stops the timer, so only the last car out starts a resume.
+			if (--inside == 0)
+				StartCoroutine (WaitForResume ());
 		}
 	}
 

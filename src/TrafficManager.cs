@@ -37,7 +37,7 @@ public class TrafficManager : MonoBehaviour
 				// Every child of a vehicle is spun as a tire each frame, including vehicles that
 				// are not active yet.
 				for (int k = 0; k < trafficSet [i].GetChild (j).childCount; k++) {
-					trafficSet [i].GetChild (j).GetChild (k).Rotate (new Vector3 (trafficSet [i].GetChild (j).GetChild (k).rotation.x + 90 * Time.deltaTime, 0, 0));
+					trafficSet [i].GetChild (j).GetChild (k).Rotate (new Vector3 (90 * Time.deltaTime, 0, 0));
 				}
 			}
 		}

@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine> ();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
 		internal static int scene = -1, pending = -1;
-		static int frame;
+		internal static int frame;
 		static bool loading;
 		public static bool quit;
 		public static readonly List<string> Said = new List<string> ();
@@ -145,6 +145,8 @@ namespace UnityEngine
 		}
 
 		internal static void Cancel (MonoBehaviour owner) => routines.RemoveAll (r => r.owner == owner && r.invoke != null);
+
+		internal static void Stop (MonoBehaviour owner) => routines.RemoveAll (r => r.owner == owner && r.invoke == null);
 
 		static void Step (Routine r)
 		{
@@ -285,6 +287,8 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void StartCoroutine (IEnumerator routine) => Host.Start (new Host.Routine { owner = this, body = routine });
+
+		public void StopAllCoroutines () => Host.Stop (this);
 
 		public void InvokeRepeating (string methodName, float time, float repeatRate) =>
 			Host.Start (new Host.Routine { owner = this, invoke = methodName, until = Time.now + time, rate = repeatRate });
@@ -510,22 +514,33 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.AI
 {
-	/// <summary>Walks straight to its destination at its speed each frame.</summary>
+	/// <summary>Finds its path from the frame after SetDestination on (pathPending and no remaining
+	/// distance until then), then walks straight to its destination at its speed each frame.</summary>
 	public class NavMeshAgent : MonoBehaviour
 	{
 		public float speed = 3.5f;
+		Vector3 target;
 		Vector3? destination;
+		int asked;
+
+		public bool pathPending { get; private set; }
 
 		public float remainingDistance => destination == null ? 0 : Vector3.Distance (transform.position, destination.Value);
 
 		public bool SetDestination (Vector3 target)
 		{
-			destination = target;
+			this.target = target;
+			asked = Host.frame;
+			pathPending = true;
 			return true;
 		}
 
 		void Update ()
 		{
+			if (pathPending && Host.frame > asked) {
+				destination = target;
+				pathPending = false;
+			}
 			if (destination != null) transform.position = Vector3.MoveTowards (transform.position, destination.Value, speed * Time.deltaTime);
 		}
 	}

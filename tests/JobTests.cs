@@ -409,8 +409,10 @@ public class JobTests
 	[Fact]
 	public void Passenger_WalksToItsTargetThenIdlesAndVanishes ()
 	{
-		Drive ("wait 1");
+		Drive ();
 		var passenger = Find ("Passenger1");
+		Assert.NotNull (passenger);
+		Do ("wait 1");
 		Assert.True (passenger.GetComponent<Animation> ().IsPlaying ("Move_Walk225"));
 		Assert.InRange (passenger.transform.position.z, 1.4f, 1.6f);
 		Do ("wait 1.5");
