@@ -514,34 +514,28 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.AI
 {
-	/// <summary>Finds its path from the frame after SetDestination on (pathPending and no remaining
-	/// distance until then), then walks straight to its destination at its speed each frame.</summary>
+	/// <summary>Finds its path in the frame after SetDestination (pathPending and no remaining distance
+	/// until then), then walks straight to its destination at its speed each frame.</summary>
 	public class NavMeshAgent : MonoBehaviour
 	{
 		public float speed = 3.5f;
-		Vector3 target;
 		Vector3? destination;
 		int asked;
 
-		public bool pathPending { get; private set; }
+		public bool pathPending => asked == Host.frame;
 
-		public float remainingDistance => destination == null ? 0 : Vector3.Distance (transform.position, destination.Value);
+		public float remainingDistance => destination == null || pathPending ? 0 : Vector3.Distance (transform.position, destination.Value);
 
 		public bool SetDestination (Vector3 target)
 		{
-			this.target = target;
+			destination = target;
 			asked = Host.frame;
-			pathPending = true;
 			return true;
 		}
 
 		void Update ()
 		{
-			if (pathPending && Host.frame > asked) {
-				destination = target;
-				pathPending = false;
-			}
-			if (destination != null) transform.position = Vector3.MoveTowards (transform.position, destination.Value, speed * Time.deltaTime);
+			if (destination != null && !pathPending) transform.position = Vector3.MoveTowards (transform.position, destination.Value, speed * Time.deltaTime);
 		}
 	}
 }
