@@ -6,7 +6,7 @@ public class CivilianWalk : MonoBehaviour {
 	public Transform moveTowards;
 	Animation _animation;
 	NavMeshAgent _navMeshAgent;
-	bool isWalking;
+	bool hasArrived;
 
 	// Use this for initialization
 	void Start () {
@@ -20,9 +20,9 @@ public class CivilianWalk : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// isWalking makes this run once; disabling the object also stops Update.
-		if (!_navMeshAgent.pathPending && _navMeshAgent.remainingDistance == 0 && !isWalking) {
-			isWalking = true;
+		// hasArrived makes this run once; disabling the object also stops Update.
+		if (!_navMeshAgent.pathPending && _navMeshAgent.remainingDistance == 0 && !hasArrived) {
+			hasArrived = true;
 			GetComponent<Animation> ().CrossFade ("Idle_Combat_Base");
 			gameObject.SetActive (false);
 		}

@@ -19,9 +19,9 @@ public class HealthManager : MonoBehaviour
         SetHealth(PlayerPrefs.GetInt("BusId", 0));
     }
 
-    void SetHealth(int bsusId)
+    void SetHealth(int busId)
     {
-        switch (bsusId)
+        switch (busId)
         {
             case 1:
                 health.text = "X10";

@@ -61,7 +61,7 @@ public class UserPreferences : MonoBehaviour
 	/// keep their previous values.
 	/// </summary>
 	string adcolonyAppId_Android_NORSAZA="ADCOLONY_APP_ID_ANDROID_3";
-	string adColonyZoneId_Android_NORSAZA="ADCOLONY_ZONE_ID_ANDROID_3";
+	string adcolonyZoneId_Android_NORSAZA="ADCOLONY_ZONE_ID_ANDROID_3";
 
 	string unityGameId_iOS_NORSAZA = string.Empty;
 	string admobBannerId_iOS_NORSAZA = string.Empty;
@@ -138,7 +138,7 @@ public class UserPreferences : MonoBehaviour
 				chartboostAppId = chartboostAppId_Android_NORSAZA;
 				chartboostAppSignature = chartboostAppSignature_Android_NORSAZA;
 				adcolonyAppId = adcolonyAppId_Android_NORSAZA;
-				adcolonyZoneId = adColonyZoneId_Android_NORSAZA;
+				adcolonyZoneId = adcolonyZoneId_Android_NORSAZA;
 				break;
 			}
 		}
