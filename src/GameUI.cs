@@ -89,8 +89,8 @@ public class GameUI : MonoBehaviour {
 		}
 
 		Time.timeScale = 1;
-		// count - (count - 1) is always 1, so this loads build index 1.
-		SceneManager.LoadScene (SceneManager.sceneCountInBuildSettings - (SceneManager.sceneCountInBuildSettings - 1));
+		// Build index 1 is the main menu.
+		SceneManager.LoadScene (1);
 	}
 
 	public void OnResume () {

@@ -94,9 +94,7 @@ public class LevelManager : MonoBehaviour
         int minutes = int.Parse(_remainingTime.Split(':')[0]);
         int seconds = int.Parse(_remainingTime.Split(':')[1]);
 
-        int timeReward = (minutes * 60 + seconds) * 5;
-
-        return timeReward;
+        return (minutes * 60 + seconds) * 5;
     }
 
     int GetLevelReward(int levelId)

@@ -503,8 +503,6 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
-		public static int sceneCountInBuildSettings => Host.scenes.Count;
-
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void LoadScene (int sceneBuildIndex) => Host.pending = sceneBuildIndex;
 
